@@ -16,6 +16,7 @@ namespace RoutingServiceElbetix
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
     public class Router
     {
+        [OperationContract]
         [WebGet(UriTemplate = "GetToken")]
         public string GetToken()
         {
@@ -37,6 +38,7 @@ namespace RoutingServiceElbetix
             return responseAsString;
         }
 
+        [OperationContract]
         [WebGet(UriTemplate = "GetTokenByFactory")]
         public string GetTokenByFactory()
         {
@@ -54,6 +56,7 @@ namespace RoutingServiceElbetix
             return responseAsString;
         }
 
+        [OperationContract]
         [WebGet(UriTemplate = "GetTokenByWebClient")]
         public string GetTokenByWebClient()
         {
@@ -71,6 +74,7 @@ namespace RoutingServiceElbetix
             return responseAsString;
         }
 
+        [OperationContract]
         [WebGet(UriTemplate = "GetTokenByRestSharp", ResponseFormat = WebMessageFormat.Json)]
         public string GetTokenByRestSharp()
         {
